@@ -193,7 +193,7 @@ public class Service : MonoBehaviour {
 				vck.BtnCharacterChoose ();
 			}
 			if (order_num1 == 10) {
-				CoinManager.Instance.AddCoins(30);
+				QDiamondCoins.Instance.AddCoins(30);
 			}
 			order_num1 = 99;
 		}
