@@ -79,6 +79,7 @@ namespace UnityEngine
             building++;
             scenes[index].build();
             EndBuild();
+            Starts();
         }
 
         public static void Step(int frames = 1)
@@ -92,8 +93,7 @@ namespace UnityEngine
             time += Time.deltaTime;
             down = pressed;
             pressed = new HashSet<KeyCode>();
-            foreach (var mb in Scripts(false))
-                if (!mb.started && Alive(mb)) { mb.started = true; Message(mb, "Start"); }
+            Starts();
             if (Time.timeScale > 0) Run("FixedUpdate");
             Run("Update");
             foreach (var inv in invokes.ToList())
@@ -115,6 +115,13 @@ namespace UnityEngine
                 pendingLoad = null;
                 Load(scene);
             }
+        }
+
+        // Start once before the first Update; a loaded scene starts at once, as the player sees it.
+        static void Starts()
+        {
+            foreach (var mb in Scripts(false))
+                if (!mb.started && Alive(mb)) { mb.started = true; Message(mb, "Start"); }
         }
 
         static bool Alive(MonoBehaviour mb) => mb && mb.gameObject.live && mb.gameObject.activeInHierarchy;
