@@ -39,7 +39,12 @@ public static class Host
             case "load": Engine.Load(w[1]); return true;
             case "key": Engine.Press(Enum.Parse<KeyCode>(w[1])); return true;
             // What a scene button's On Click entry does, and the Android side's UnitySendMessage.
-            case "send": Find(w[1]).SendMessage(w[2], w.Count > 3 ? w[3] : null); return true;
+            case "send":
+                // Purchases and CD keys are answered by the Android stand-in alone, which refuses them.
+                if (w[2] == "GetPayCallback" || w[2] == "GetBudanCallback" || w[2] == "GetEx_ID")
+                    throw new ArgumentException(w[2] + " is the store's answer: only the Android side sends it");
+                Find(w[1]).SendMessage(w[2], w.Count > 3 ? w[3] : null);
+                return true;
             case "click":
                 var button = Find(w[1]).GetComponent<Button>() ?? throw new ArgumentException(w[1] + " is not a button");
                 if (!button.gameObject.activeInHierarchy || !button.interactable) Engine.Print(w[1] + " can't be clicked");

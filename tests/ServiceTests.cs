@@ -40,11 +40,15 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void APendingOrderIsReplayed()
+    public void APendingOrderIsReplayedOnlyWhenTheStoreSaysSo()
     {
-        Send("GetBudanCallback", "0");
-        Assert.False(PlayerPrefs.HasKey("Coin"));
         Send("GetBudanCallback", "3");
+        Send("GetEx_ID", "10");
+        Assert.False(PlayerPrefs.HasKey("Coin"));
+        var service = Get<Service>("Main Camera");
+        service.GetBudanCallback("0");
+        Assert.False(PlayerPrefs.HasKey("Coin"));
+        service.GetBudanCallback("3");
         Assert.Equal(5000, PlayerPrefs.GetInt("Coin"));
     }
 
