@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -58,7 +57,6 @@ namespace UnityEngine
             foreach (var t in types) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool live => !destroyed && !transform.root.gameObject.asset;
