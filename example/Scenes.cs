@@ -136,8 +136,7 @@ public static class Scenes
         piece.AddComponent<QRandomColor>().colors = new[] { Color.red, Color.green, Color.blue };
         var stripe = Obj("Stripe", Obj("Holder", piece));
         stripe.AddComponent<Renderer>();
-        var copy = stripe.AddComponent<QRandomColor>();
-        copy.flag = true;
+        stripe.AddComponent<QRandomColor>().flag = true;
     }
 
     static void MainMenu2()

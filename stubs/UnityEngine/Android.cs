@@ -2,7 +2,6 @@
 // does, by a message to "Main Camera". Purchases stay unpaid unless a test's own call sets paid;
 // the CD-key dialog never answers, so every key is refused.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -20,20 +19,21 @@ namespace UnityEngine
         // The queries and ads whose answers the host may change.
         public static readonly Dictionary<string, string[]> answers = new Dictionary<string, string[]>();
 
-        static readonly Dictionary<string, string> callbacks = new Dictionary<string, string>
+        // Each query or ad, the callback that answers it and the answer it starts with.
+        static readonly string[][] table =
         {
-            ["show_Inter_Video_Ad"] = "GetVideoCallback", ["show_Cm_Dialog"] = "GetCmCallback",
-            ["get_Show_Video_Button"] = "GetValueOfVideoCallback", ["get_Show_Cm_Button"] = "GetValueOfCommentCallback",
-            ["get_NoTest_BL"] = "GetPercentCallback", ["get_Show_Ad_Level"] = "GetShowAdsLevel", ["get_UI_Type"] = "GetUIType",
+            new[] { "show_Inter_Video_Ad", "GetVideoCallback", "true" }, new[] { "show_Cm_Dialog", "GetCmCallback", "true" },
+            new[] { "get_Show_Video_Button", "GetValueOfVideoCallback", "1" }, new[] { "get_Show_Cm_Button", "GetValueOfCommentCallback", "1" },
+            new[] { "get_NoTest_BL", "GetPercentCallback", "0" }, new[] { "get_Show_Ad_Level", "GetShowAdsLevel", "0" },
+            new[] { "get_UI_Type", "GetUIType", "1" },
         };
-        static readonly string[] defaults = { "true", "true", "1", "1", "0", "0", "1" };
 
         static AndroidJavaObject() => Reset();
         internal static void Reset()
         {
             paid = false;
             answers.Clear();
-            foreach (var (call, value) in callbacks.Keys.Zip(defaults)) answers[call] = new[] { callbacks[call], value };
+            foreach (var row in table) answers[row[0]] = new[] { row[1], row[2] };
         }
 
         public void Call(string methodName, params object[] args)

@@ -120,17 +120,17 @@ namespace UnityEngine
         // Start once before the first Update; a loaded scene starts at once, as the player sees it.
         static void Starts()
         {
-            foreach (var mb in Scripts(false))
+            foreach (var mb in Scripts())
                 if (!mb.started && Alive(mb)) { mb.started = true; Message(mb, "Start"); }
         }
 
         static bool Alive(MonoBehaviour mb) => mb && mb.gameObject.live && mb.gameObject.activeInHierarchy;
-        static List<MonoBehaviour> Scripts(bool started) =>
+        static List<MonoBehaviour> Scripts() =>
             all.Where(o => o.live && o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>())
-               .Where(mb => mb.enabled && mb.awoken && (!started || mb.started)).ToList();
+               .Where(mb => mb.enabled && mb.awoken).ToList();
         static void Run(string message)
         {
-            foreach (var mb in Scripts(true)) if (Alive(mb) && mb.enabled) Message(mb, message);
+            foreach (var mb in Scripts()) if (mb.started && mb.enabled && Alive(mb)) Message(mb, message);
         }
 
         static void Message(MonoBehaviour mb, string name)
