@@ -96,7 +96,7 @@ public class LSCanvas : MonoBehaviour
         }
         else
         {
-            pageNumber = 4;
+            pageNumber = 6;
         }
     }
 

@@ -8,8 +8,8 @@ public class Lift : MonoBehaviour {
     float timer1;
 	// Use this for initialization
 	void Start () {
-        // The animator is held off until the player enters the trigger. After that it stays on,
-        // because collided is never cleared.
+        // The animator is held off until startAfter seconds after the player enters the trigger.
+        // After that it stays on, because collided is never cleared.
         GetComponent<Animator>().enabled = false;
 	}
 	
@@ -18,9 +18,7 @@ public class Lift : MonoBehaviour {
         if (collided)
         {
             timer += Time.deltaTime;
-            // This holds on the first frame after contact, since timer already includes this
-            // frame's deltaTime.
-            if(timer>= Time.deltaTime)
+            if(timer>= startAfter)
             {
                 GetComponent<Animator>().enabled = true;
             }

@@ -69,11 +69,11 @@ public class BallGameTests : Play
         Run("send Canvas NextButton");
         Assert.Equal(1, selection.pageNumber);
         Run("send Canvas PreviousButton");
-        Assert.Equal(4, selection.pageNumber);
+        Assert.Equal(6, selection.pageNumber);
         Run("step");
-        Assert.Equal(-1200f, selection.levelPage.localPosition.x, 2);
+        Assert.Equal(-2000f, selection.levelPage.localPosition.x, 2);
         Run("step 100");
-        Assert.Equal(-6000f, selection.levelPage.localPosition.x, 2);
+        Assert.Equal(-10000f, selection.levelPage.localPosition.x, 2);
     }
 
     [Theory]

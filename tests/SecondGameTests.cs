@@ -81,11 +81,12 @@ public class SecondGameTests : Play
     {
         Run("load SampleScene", "enter Lift Obstacle", "step");
         Assert.False(Get<Animator>("Lift").enabled);
-        Run("enter Lift Player", "step");
-        Assert.True(Get<Animator>("Lift").enabled);
+        Run("enter Lift Player", "step 48");
         Assert.False(Get<Animator>("Spinner").enabled);
-        Run("step 48");
+        Run("step");
         Assert.True(Get<Animator>("Spinner").enabled);
+        Run("step 2");
+        Assert.True(Get<Animator>("Lift").enabled);
     }
 
     [Fact]
@@ -93,13 +94,18 @@ public class SecondGameTests : Play
     {
         Run("key G", "step", "load SampleScene", "key G", "step");
         Assert.Equal(2, PlayerPrefs.GetInt("number"));
+        Run("load MainMenu1", "key G", "step");
+        Assert.Equal(3, PlayerPrefs.GetInt("number"));
+        Get<takeScreenShot>("ScreenShot").key = KeyCode.H;
+        Run("key H", "step");
+        Assert.Equal(4, PlayerPrefs.GetInt("number"));
     }
 
     [Fact]
     public void TheSoundSwitchFlipsIsSavedAndAppliedAtStart()
     {
         Run("load SampleScene");
-        Assert.Equal(0f, Get<AudioSource>("Player").volume);
+        Assert.Equal((0f, 0f), (Get<AudioSource>("Player").volume, Get<AudioSource>("Main Camera").volume));
         Run("send GameManager SoundCtrl");
         Assert.True(PlayerPrefsX.GetBool("isSoundOn"));
         Assert.Equal(1f, Get<AudioSource>("Main Camera").volume);

@@ -49,15 +49,16 @@ namespace HopIn
             playerAudio = gameManager.Player.GetComponent<AudioSource>();
             mainCameraAudio = gameManager.mainCamera.GetComponent<AudioSource>();
 
-            // Only the player source follows the saved setting here; the camera source keeps its
-            // volume until SoundCtrl runs.
+            // Both sources follow the saved setting.
             if (PlayerPrefsX.GetBool(gameManager.strIsSoundOn) == true)
             {
                 playerAudio.volume = 1f;
+                mainCameraAudio.volume = 1f;
             }
             else
             {
                 playerAudio.volume = 0f;
+                mainCameraAudio.volume = 0f;
             }
         }
 
