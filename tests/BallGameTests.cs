@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 15: MainMenu1, LevelSelection and the levels.
+// MainMenu1, LevelSelection and the levels.
 public class BallGameTests : Play
 {
     static (string, string, bool) Level(int n) =>

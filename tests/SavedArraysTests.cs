@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 32: PlayerPrefsExtend through the stand-in's PlayerPrefs.
+// PlayerPrefsExtend through the stand-in's PlayerPrefs.
 public class SavedArraysTests
 {
     public SavedArraysTests() => Engine.Reset();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 16 to 23: MainMenu2, SampleScene and the game sounds.
+// MainMenu2, SampleScene and the game sounds.
 public class SecondGameTests : Play
 {
     public SecondGameTests() => Run("load MainMenu2");

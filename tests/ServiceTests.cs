@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 24 to 31: Service on "Main Camera" and the Android stand-in.
+// Service on "Main Camera" and the Android stand-in.
 public class ServiceTests : Play
 {
     public ServiceTests() => Run("load GameStart1");
