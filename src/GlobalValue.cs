@@ -4,7 +4,7 @@
 /// </summary>
 public static class GlobalValue {
     public static bool AllSoundPlay = true;
-    public static int UITpyeAppear = 1;
+    public static int UITypeAppear = 1;
     public static int VideoAppear;
     public static int CommentAppear;
     public static int GetNoTest_BL;

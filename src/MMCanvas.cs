@@ -26,12 +26,12 @@ public class MMCanvas : MonoBehaviour {
         // applies to the scenes that follow.
         Physics.gravity = new Vector3(0, -30, 0);
         // Only types 1 and 2 load a scene. Any other value stays on this menu.
-        if (GlobalValue.UITpyeAppear == 1)
+        if (GlobalValue.UITypeAppear == 1)
         {
             GlobalValue.AllSoundPlay = true;
             SceneManager.LoadScene("GameStart1");
         }
-        else if (GlobalValue.UITpyeAppear == 2)
+        else if (GlobalValue.UITypeAppear == 2)
         {
             SceneManager.LoadScene("GameStart2");
         }

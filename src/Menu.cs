@@ -57,12 +57,12 @@ public class Menu : MonoBehaviour
         // The persistent music is removed so the start scene can register a new one.
         Destroy(Music.musicRef.gameObject);
 
-        // A UITpyeAppear value other than 1 or 2 loads no scene.
-        if (GlobalValue.UITpyeAppear == 1)
+        // A UITypeAppear value other than 1 or 2 loads no scene.
+        if (GlobalValue.UITypeAppear == 1)
         {
             SceneManager.LoadScene("GameStart1");
         }
-        else if (GlobalValue.UITpyeAppear ==2)
+        else if (GlobalValue.UITypeAppear ==2)
         {
             SceneManager.LoadScene("GameStart2");
         }

@@ -381,11 +381,11 @@ public class Service : MonoBehaviour {
         {
             CallUIType();
             Destroy(Music.musicRef.gameObject);
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("GameStart1");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("GameStart2");
             }
@@ -408,23 +408,23 @@ public class Service : MonoBehaviour {
             CallUIType();
             Physics.gravity = new Vector3(0, -30, 0);
 
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 GlobalValue.AllSoundPlay = true;
                 SceneManager.LoadScene("GameStart1");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("GameStart2");
             }
         }
         else if (SceneManager.GetActiveScene().name == "Main" && backbtn.activeSelf || SceneManager.GetActiveScene().name == "Gameplay" && backBtn.activeSelf || SceneManager.GetActiveScene().name == "game2" && backgame.activeSelf || SceneManager.GetActiveScene().name == "game3" && BackButton.activeSelf)
         {
-            if (GlobalValue.UITpyeAppear == 1)
+            if (GlobalValue.UITypeAppear == 1)
             {
                 SceneManager.LoadScene("GameStart1");
             }
-            else if (GlobalValue.UITpyeAppear == 2)
+            else if (GlobalValue.UITypeAppear == 2)
             {
                 SceneManager.LoadScene("GameStart2");
             }
@@ -450,7 +450,7 @@ public class Service : MonoBehaviour {
 	public void GetUIType(string str)
 	{
 		int ValueOfUIType = int.Parse (str);
-		GlobalValue.UITpyeAppear = ValueOfUIType;
+		GlobalValue.UITypeAppear = ValueOfUIType;
 	}
 	//游戏测试模块：1.点击“更多游戏”按钮，进入“更多游戏”列表页面
 

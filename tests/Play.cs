@@ -17,7 +17,7 @@ public abstract class Play : IDisposable
     {
         Engine.Reset();
         GlobalValue.AllSoundPlay = true;
-        GlobalValue.UITpyeAppear = 1;
+        GlobalValue.UITypeAppear = 1;
         Engine.Print = output.Add;
         Scenes.Register();
         Engine.Load(0);

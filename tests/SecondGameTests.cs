@@ -33,7 +33,7 @@ public class SecondGameTests : Play
     {
         Run("load MainMenu2");
         Assert.Single(Engine.Roots, o => o.GetComponent<Music>() != null);
-        GlobalValue.UITpyeAppear = type;
+        GlobalValue.UITypeAppear = type;
         Run("send Canvas LoadBack", "step");
         Assert.Equal(scene, Scene);
         Assert.False(Music.musicRef);

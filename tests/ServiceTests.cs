@@ -102,7 +102,7 @@ public class ServiceTests : Play
         Send("CallGetNoTest_BL");
         Send("CallShowAdsLevel");
         Send("CallUIType");
-        Assert.Equal((40, 3, 2), (GlobalValue.GetNoTest_BL, GlobalValue.GetShowAdsLevel, GlobalValue.UITpyeAppear));
+        Assert.Equal((40, 3, 2), (GlobalValue.GetNoTest_BL, GlobalValue.GetShowAdsLevel, GlobalValue.UITypeAppear));
         PlayerPrefsExtend.SetIntArray("TheRecordNumber", 1, 2);
         Run("load LevelSelection");
         Assert.Equal(new[] { 1, 2 }, GlobalValue.TheRecordNumber);
