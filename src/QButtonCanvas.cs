@@ -20,7 +20,7 @@ public class QButtonCanvas : MonoBehaviour {
     public Button VideoBtn1;
     public Button CommentBtn;
     public Button CommentBtn1;
-    private bool showwin = true;
+    private bool canShowAd = true;
     // Use this for initialization
     private void Awake()
     {
@@ -156,16 +156,16 @@ public class QButtonCanvas : MonoBehaviour {
 
     /// <summary>
     /// Calls a method on the current Android activity, so this only works in the Android player.
-    /// showwin allows one ad per scene load, shared by win and lose.
+    /// canShowAd allows one ad per scene load, shared by win and lose.
     /// </summary>
     private void show_Inter_Ad()
     {
-        if (showwin)
+        if (canShowAd)
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
             jo.Call("show_Inter_Ad");
-            showwin = false;
+            canShowAd = false;
         }
     }
 

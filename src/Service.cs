@@ -25,7 +25,7 @@ public class Service : MonoBehaviour {
     Game_Controller game_Controller;
     GameObject backgame;
     GameObject gameOverMenu;
-    MenuManager vck;
+    MenuManager menuManager;
     GameObject PanelGamePLay;
     GameObject BackButton;
     GameObject PanelEnd;
@@ -67,7 +67,7 @@ public class Service : MonoBehaviour {
         }
             if (SceneManager.GetActiveScene().name == "game3")
         {
-            vck = GameObject.Find("_ClassKeeper").GetComponent<MenuManager>();
+            menuManager = GameObject.Find("_ClassKeeper").GetComponent<MenuManager>();
             GameObject Canvas = GameObject.Find("Canvas");
             PanelGamePLay = Canvas.transform.Find("PanelGamePLay").gameObject;
             PanelEnd = Canvas.transform.Find("PanelEnd").gameObject;
@@ -189,8 +189,8 @@ public class Service : MonoBehaviour {
 			}
 			if (order_num1 == 7) {	
 				PlayerPrefs.SetInt ("acorns", PlayerPrefs.GetInt ("acorns") + 100);
-				vck.GetVideoAfter ();
-				vck.BtnCharacterChoose ();
+				menuManager.GetVideoAfter ();
+				menuManager.BtnCharacterChoose ();
 			}
 			if (order_num1 == 10) {
 				QDiamondCoins.Instance.AddCoins(30);
