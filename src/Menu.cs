@@ -9,9 +9,6 @@ public class Menu : MonoBehaviour
     Service service;
     void Start()
     {
-        int levelNumsheaves = PlayerPrefs.GetInt("levelNumsheaves", 0);
-        int highLevel = PlayerPrefs.GetInt("highLevel", 0);
-
         menu_ref = this;
 
         // Needs a scene object named "Main Camera" with a Service component.
